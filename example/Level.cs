@@ -33,12 +33,12 @@ public class Level {
 		gameController.AddComponent<MBDGameController> ();
 		for (int id = 0; id < PC_X.Length; id++) {
 			GameObject pc = place ("PC", new Vector3 (PC_X[id], 0, PC_Z));
-			pc.AddComponent<PCPlayerDetection> ().exerciseId = id;
+			pcs.Add (pc.AddComponent<PCPlayerDetection> ());
+			pcs[id].exerciseId = id;
 			sphere (pc, 1, true);
 			GameObject door = place ("door" + id, new Vector3 (PC_X[id], 0, DOOR_Z));
 			door.AddComponent<DoorController> ();
 			new GameObject ("porta").transform.parent = door.transform;
-			pcs.Add (pc.GetComponent<PCPlayerDetection> ());
 			doors.Add (door.transform.FindChild ("porta"));
 		}
 		GameObject cctv = place ("CCTV", new Vector3 (0, 0, -10));

@@ -146,13 +146,18 @@ public class GameTests {
 		Assert.Equal (NORMAL, screen ());
 	}
 
+	// The seconds in the drawn "ALARM n.nn'".
+	private decimal alarmLeft () {
+		return decimal.Parse (screen ().Split ('"')[1].Substring (6).TrimEnd ('\''));
+	}
+
 	[Fact]
 	public void sightingsDuringTheAlarmDoNotRestartItsCountdown () {
 		start ();
 		run ("move 0 -1", "wait 2", "move 1 0", "wait 1", "move 0 0");
-		decimal first = decimal.Parse (screen ().Split ('"')[1].Substring (6).TrimEnd ('\''));
+		decimal first = alarmLeft ();
 		run ("wait 1");
-		Assert.InRange (decimal.Parse (screen ().Split ('"')[1].Substring (6).TrimEnd ('\'')), first - 1.05m, first - 0.95m);
+		Assert.InRange (alarmLeft (), first - 1.05m, first - 0.95m);
 	}
 
 	[Fact]
