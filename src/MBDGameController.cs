@@ -383,6 +383,7 @@ public class MBDGameController : MonoBehaviour {
 				text2Style.normal.background = selectedBG;
 			} else {
 				text2Style.normal.textColor = f.getTextColor();
+				text2Style.fontStyle = GUI.skin.button.fontStyle;
 				text2Style.fontSize = f.getFontSize();
 				text2Style.normal.background = null;
 			}

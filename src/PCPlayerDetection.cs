@@ -48,10 +48,10 @@ public class PCPlayerDetection : MonoBehaviour {
 		Debug.Log ("PCPlayerDetection done!");
 		guardStatus = DONE;
 
-		// Matches the door by tag "door" + exerciseId, so each PC needs a door tagged with its id;
-		// FindGameObjectWithTag gives null when none is tagged.
+		// Matches the door by tag "door" + exerciseId; a PC with no door tagged with its id opens none,
+		// as FindGameObjectWithTag gives null when none is tagged.
 		GameObject doorGo = GameObject.FindGameObjectWithTag ("door" + exerciseId);
-		DoorController doorController = doorGo.GetComponent<DoorController> ();
+		DoorController doorController = doorGo != null ? doorGo.GetComponent<DoorController> () : null;
 		if (doorController != null) {
 			doorController.openDoor ();
 		}

@@ -21,8 +21,8 @@ public class GameTests {
 		Assert.True ((expected - actual).magnitude < within, expected + " expected, " + actual + " found");
 	}
 
-	private const string NORMAL = "Box \"NORMAL\" size 30 color blue";
-	private const string MIND_AVAILABLE = "Box \"Mind available!! Press Spacebar to posess\" size 30 color yellow";
+	private const string NORMAL = "Box \"NORMAL\" size 30 Bold color blue";
+	private const string MIND_AVAILABLE = "Box \"Mind available!! Press Spacebar to posess\" size 30 Bold color yellow";
 
 	// Time 0.5, NORMAL.
 	private void start () {
@@ -38,7 +38,7 @@ public class GameTests {
 	[Fact]
 	public void logoScreenCentresTheLogoBlinksItsPromptAndThePlayerCannotWalk () {
 		run ("move 1 0", "wait 0.5");
-		Assert.Equal ("Texture logo3D at (312, 284, 400, 200)\nBox \"Press SPACEBAR to start\" size 50 color red", screen ());
+		Assert.Equal ("Texture logo3D at (312, 284, 400, 200)\nBox \"Press SPACEBAR to start\" size 50 BoldAndItalic color red", screen ());
 		run ("wait 1");
 		Assert.Equal ("Texture logo3D at (312, 284, 400, 200)", screen ());
 		assertNear (new Vector3 (0, 0, 0), level.player.transform.position);
@@ -83,14 +83,15 @@ public class GameTests {
 		Assert.Equal ("Box \"Tengo ganas de ir al baño, pero no puedo abandonar el puesto...\"", after[0]);
 		Assert.EndsWith ("color white background buttonSelectedBG", before[1]);
 		Assert.NotEqual (before[2], after[2]);
-		Assert.Equal ("Button 3 \"Si no voy me lo hago encima! No tardare ni un minuto...\" size 20 color white background buttonSelectedBG", after[3]);
+		Assert.Equal ("Button 3 \"Si no voy me lo hago encima! No tardare ni un minuto...\" size 20 BoldAndItalic color white background buttonSelectedBG", after[3]);
+		Assert.DoesNotContain ("Bold", after[4]);
 		Assert.StartsWith ("Label \"Time left: 4.1", after[5]);
 		assertNear (new Vector3 (0, 0, 6), level.player.transform.position);
 		Assert.Equal (new[] { "musicaPreguntas" }, level.playing ());
 		run ("move 0 0", "wait 4");
 		assertNear (new Vector3 (1, 0.5f, 7.5f), level.mainCamera.transform.position, 0.1f);
 		run ("move 1 0", "wait 1");
-		Assert.Equal ("Box \"Success!\" size 30 color green", screen ());
+		Assert.Equal ("Box \"Success!\" size 30 BoldAndItalic color green", screen ());
 		Assert.True (level.player.transform.position.x > 2);
 		Assert.Equal (new[] { "musicaFondo" }, level.playing ());
 		run ("move 0 0", "wait 8");
@@ -108,10 +109,19 @@ public class GameTests {
 	}
 
 	[Fact]
+	public void anOkResultAtAPcWithNoDoorTaggedWithItsIdOpensNoneAndTheGameGoesOn () {
+		GameObject.FindGameObjectWithTag ("door0").tag = "";
+		enterMindOfPc0 ();
+		run ("click 3", "wait 6.5", "wait 3");
+		Assert.Equal (NORMAL, screen ());
+		Assert.Equal (0, level.doorAngle (0));
+	}
+
+	[Fact]
 	public void aNeutralResultOffersThePcAgainOnlyOnceThePlayerWalksOutAndBackIn () {
 		enterMindOfPc0 ();
 		run ("click 2", "wait 5");
-		Assert.Equal ("Box \"Try again!\" size 30 color white", screen ());
+		Assert.Equal ("Box \"Try again!\" size 30 BoldAndItalic color white", screen ());
 		run ("wait 2.5");
 		Assert.Equal (NORMAL, screen ());
 		Assert.Equal (0, level.doorAngle (0));
@@ -123,7 +133,7 @@ public class GameTests {
 	public void aKoResultSetsTheAlarm () {
 		enterMindOfPc0 ();
 		run ("wait 5");
-		Assert.Equal ("Box \"Error. Alarm set! RUN!\" size 30 color red", screen ());
+		Assert.Equal ("Box \"Error. Alarm set! RUN!\" size 30 BoldAndItalic color red", screen ());
 		run ("wait 1.5");
 		Assert.StartsWith ("Box \"ALARM ", screen ());
 		Assert.Contains ("alarma", level.playing ());
@@ -135,7 +145,7 @@ public class GameTests {
 		run ("move 0 -1", "wait 2");
 		Assert.Equal (NORMAL, screen ());
 		run ("move 1 0", "wait 1", "move -1 0", "wait 1", "move 0 0");
-		Assert.Matches ("^Box \"ALARM [0-9.,]+'\" size 30 color red$", screen ());
+		Assert.Matches ("^Box \"ALARM [0-9.,]+'\" size 30 BoldAndItalic color red$", screen ());
 		Assert.Equal (new[] { "musicaFondo", "alarma" }, level.playing ().OrderByDescending (clip => clip));
 		Color[] light = Enumerable.Range (0, 20).Select (frame => { run ("wait 0.05"); return level.mainLight.GetComponent<Light> ().color; }).ToArray ();
 		Assert.Contains (Color.red, light);

@@ -24,7 +24,7 @@ namespace UnityEngine {
 		}
 
 		internal string describe(string what, string text) {
-			return what + " \"" + text + "\" size " + fontSize + " color " + normal.textColor + (normal.background != null ? " background " + normal.background.name : "");
+			return what + " \"" + text + "\" size " + fontSize + (fontStyle != FontStyle.Normal ? " " + fontStyle : "") + " color " + normal.textColor + (normal.background != null ? " background " + normal.background.name : "");
 		}
 	}
 
