@@ -19,12 +19,12 @@ public class FrasesExercise {
 	//In seconds
 	private float timeout;
 
-	public FrasesExercise (int counter)
+	public FrasesExercise (int id)
 	{
 		frases = new List<Frase>();
 
-		// Counter picks the scenario; any value outside 0 to 4 falls back to the test set.
-		switch(counter){
+		// The id picks the scenario; any value outside 0 to 4 falls back to the test set.
+		switch(id){
 		case 0:
 			introFrase = "Tengo ganas de ir al baño, pero no puedo abandonar el puesto...";
 			frases.Add(new Frase("Tengo que ir corriendo o me lo hare encima!!! ", 4, Color.red, Frase.KO));
