@@ -3,12 +3,12 @@ using UnityEngine;
 public class CCTVPlayerDetection : MonoBehaviour {
 
 	private GameObject player;
-	private MBDGameController mdbController;
+	private MBDGameController mbdController;
 
 	// Use this for initialization
 	void Awake () {
 		player = GameObject.FindGameObjectWithTag ("Player");
-		mdbController = GameObject.FindGameObjectWithTag("GameController").GetComponent<MBDGameController>();
+		mbdController = GameObject.FindGameObjectWithTag("GameController").GetComponent<MBDGameController>();
 	}
 
 	/// <summary>
@@ -27,7 +27,7 @@ public class CCTVPlayerDetection : MonoBehaviour {
 			    &&  GameObject.ReferenceEquals(hit.collider.gameObject, player)) {
 				#endregion
 				// Raised every step while seen; the controller only acts when it is in NORMAL.
-				mdbController.enterAlarm(this);
+				mbdController.enterAlarm(this);
 			}
 		}
 	}

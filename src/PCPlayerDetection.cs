@@ -9,7 +9,7 @@ public class PCPlayerDetection : MonoBehaviour {
 	public const int DONE = 2;
 		
 	private GameObject player;
-	private MBDGameController mdbController;
+	private MBDGameController mbdController;
 	private int guardStatus;
 
 	public int exerciseId;
@@ -17,7 +17,7 @@ public class PCPlayerDetection : MonoBehaviour {
 	// Use this for initialization
 	void Awake () {
 		player = GameObject.FindGameObjectWithTag ("Player");
-		mdbController = GameObject.FindGameObjectWithTag("GameController").GetComponent<MBDGameController>();
+		mbdController = GameObject.FindGameObjectWithTag("GameController").GetComponent<MBDGameController>();
 		guardStatus = PENDING;
 	}
 	
@@ -26,7 +26,7 @@ public class PCPlayerDetection : MonoBehaviour {
 		// Sets IN_COURSE even if the controller refused because it was not NORMAL, so that PC
 		// stays unoffered until the player leaves its trigger.
 		if (GameObject.ReferenceEquals (other.gameObject, player) && (guardStatus == PENDING)) {
-			mdbController.mindAvailable(this);
+			mbdController.mindAvailable(this);
 			guardStatus = IN_COURSE;
 		}
 	}
@@ -34,7 +34,7 @@ public class PCPlayerDetection : MonoBehaviour {
 	void OnTriggerExit(Collider other) {
 		// Reset to PENDING only from IN_COURSE, so a DONE PC stays done.
 		if (GameObject.ReferenceEquals(other.gameObject, player) && (guardStatus == IN_COURSE)) {
-			mdbController.mindUnavailable(this);
+			mbdController.mindUnavailable(this);
 			guardStatus = PENDING;
 		}
 	}
